@@ -18,7 +18,7 @@ public class HideForPlatform : MonoBehaviour
             gameObject.SetActive(false);
         }
 
-        if (HideForDesktop && Application.isConsolePlatform)
+        if (HideForDesktop && !Application.isMobilePlatform)
         {
             gameObject.SetActive(false);
         }

@@ -14,11 +14,11 @@ public class RateApp : MonoBehaviour {
 	public string remindMeInKey = "remindMeInKey";
 
 	void Start(){
-		// PlayerPrefs.GetInt returns 0 for a missing key, so the first launch reads as NoStatus.
+		// PlayerPrefs.GetInt returns 0 for a missing key, so the first launch reads as HasNotRated.
 		status = (RatingStatus)PlayerPrefs.GetInt(ratingKey);
 		HideScreen();
 		if(PlayerPrefs.GetInt(timesPlayedKey) >= 3){			//i have launched a certain number of times
-			if(status == RatingStatus.NoStatus)					//i have never been propted about rating
+			if(status == RatingStatus.HasNotRated)					//i have never been propted about rating
 				ShowScreen();
 			if(status == RatingStatus.HasRated)					//i have just rated
 				HideScreen();

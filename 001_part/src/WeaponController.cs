@@ -110,6 +110,7 @@ public class WeaponController : MonoBehaviour
 				if (gun.gunName != instantiatedPrimaryGun.gunName)
 				{
 					alternateWeapon = activeWeapon;
+					alternateButton.ChangeWeapon(alternateWeapon);
 				}
 				
 				//Activate it!
