@@ -39,6 +39,7 @@ static class Kit
         s.healthBar = New<Text>();
         s.perkIcon = New<Image>();
         s.screenFlash = New<Image>();
+        s.screenFlash.enabled = false;
         s.gameOverScreen = Go();
         s.gameOverScreen.SetActive(false);
         New<Camera>("MainCamera");

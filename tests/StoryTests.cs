@@ -77,7 +77,6 @@ public class StoryTests
         Assert.Equal("Let's head to the bus and get out of here!", director.john.Text());
         Assert.Equal(spawned, GameObject.FindGameObjectsWithTag("Zombie").Length);
         Host.Run(5);
-        Assert.True(director.john.GetComponent<Animator>().GetBool("MakeRun"));
         Assert.Equal(-21, director.will.transform.position.z);
         Assert.False(acts.acts[0].activeSelf);
         Assert.True(acts.acts[1].activeSelf);

@@ -22,7 +22,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
 
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
