@@ -101,6 +101,8 @@ namespace UnityEngine
             }
             foreach (Timer t in invokes.Where(t => t.due <= time).ToArray())
             {
+                if (!invokes.Contains(t))
+                    continue;
                 if (t.repeat < 0)
                     invokes.Remove(t);
                 else
