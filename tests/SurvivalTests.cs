@@ -317,11 +317,10 @@ public class SurvivalTests
         pads.rightPad = New<TouchPad>();
         pads.leftPad.OnPointerDown(At(0, 0));
         pads.leftPad.OnDrag(At(0, 50));
+        Host.Frame();
+        Assert.Equal(0.05f, pads.transform.position.y, 3);
         Host.Run(1);
-        Assert.Equal(2.5f, pads.transform.position.y, 3);
-        pads.leftPad.OnDrag(At(0, 50));
-        Host.Run(1);
-        Assert.Equal(2.5f, pads.transform.position.y, 3);
+        Assert.Equal(0.05f, pads.transform.position.y, 3);
         pads.rightPad.OnDrag(At(-100, 50));
         pads.rightPad.OnPointerUp(null);
         Host.Run(1);

@@ -1,8 +1,9 @@
+using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// A touch area: the axes follow the pointer's movement since the last drag event, over
-/// movementRange.
+/// A touch area: the axes are the pointer's movement since the previous frame (the event system
+/// sends one drag a frame, while it moves), over movementRange; in a frame with no drag, zero.
 /// </summary>
 public class TouchPad : Joystick
 {
@@ -10,5 +11,11 @@ public class TouchPad : Joystick
 	{
 		base.OnDrag(data);
 		origin = data.position;
+	}
+
+	// The axes were read in this frame's Update: with no drag by the next one, the pointer rests.
+	void LateUpdate ()
+	{
+		virtualAxes = new Vector2(0, 0);
 	}
 }
