@@ -102,13 +102,14 @@ static class Kit
         Host.Frame();
     }
 
-    // What the stand-ins print while the action runs.
-    public static string Printed(Action action)
+    // What the stand-ins print, or with errors what they log as errors, while the action runs.
+    public static string Printed(Action action, bool errors = false)
     {
-        var was = Console.Out;
+        var was = errors ? Console.Error : Console.Out;
+        Action<TextWriter> set = errors ? Console.SetError : Console.SetOut;
         var printed = new StringWriter();
-        Console.SetOut(printed);
-        try { action(); } finally { Console.SetOut(was); }
+        set(printed);
+        try { action(); } finally { set(was); }
         return printed.ToString();
     }
 }

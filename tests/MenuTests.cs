@@ -184,17 +184,24 @@ public class MenuTests
     [Fact]
     public void DesktopHidesWhatIsMarkedForItAndTheVirtualControls()
     {
-        Host.Clear();
-        var desktop = New<HideForPlatform>();
-        desktop.HideForDesktop = true;
-        var mobile = New<HideForPlatform>();
-        mobile.HideForMobile = true;
-        var stick = New<CanvasGroup>();
-        New<HideVirtualControllers>().itemsToFade = new[] { stick };
-        Host.Frame();
-        Assert.False(desktop.gameObject.activeSelf);
-        Assert.True(mobile.gameObject.activeSelf);
-        Assert.Equal(0, stick.alpha);
-        Assert.Equal(-1000, stick.transform.position.x);
+        foreach (bool android in new[] { false, true })
+        {
+            Host.Clear();
+            Host.Platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
+            var desktop = New<HideForPlatform>();
+            desktop.HideForDesktop = true;
+            var mobile = New<HideForPlatform>();
+            mobile.HideForMobile = true;
+            var onAndroid = New<HideForPlatform>();
+            onAndroid.HideForAndroid = true;
+            var stick = New<CanvasGroup>();
+            New<HideVirtualControllers>().itemsToFade = new[] { stick };
+            Host.Frame();
+            Assert.Equal(android, desktop.gameObject.activeSelf);
+            Assert.Equal(!android, mobile.gameObject.activeSelf);
+            Assert.Equal(!android, onAndroid.gameObject.activeSelf);
+            Assert.Equal(android ? 1 : 0, stick.alpha);
+            Assert.Equal(android ? 0 : -1000, stick.transform.position.x);
+        }
     }
 }

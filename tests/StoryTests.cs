@@ -98,7 +98,7 @@ public class StoryTests
             zombie.gameObject.Add<TrackKills>();
             zombie.transform.SetParent(acts.acts[1].transform, true);
         }
-        Host.Frame();
+        Assert.Empty(Printed(() => Host.Frame(), errors: true));
         Assert.True(acts.acts[1].activeSelf);
         Assert.Equal(100, Hero.transform.position.z);
         Host.Run(1);

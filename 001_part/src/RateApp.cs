@@ -39,7 +39,7 @@ public class RateApp : MonoBehaviour {
 
 
 	//PlayerPrefs can contain either a 0, 1, 2, or 3 depending on the rating status
-	//NoStatus (0)		player has never given a rating of any sort
+	//HasNotRated (0)	player has never given a rating of any sort
 	//HasRated (1)		player clicked Sure and the store URL was brought up
 	//HasDeclined (2)	player clicked No, Thanks
 	//Remind Later (3)	player asked to be reminded later i.e. 3 plays later

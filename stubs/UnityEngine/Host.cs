@@ -52,6 +52,9 @@ namespace UnityEngine
 
         public static void Axis(string axisName, float value) => Input.axes[axisName] = value;
 
+        // The platform the player runs on, for Application.platform.
+        public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
+
         public static void Clear()
         {
             foreach (GameObject g in scene)
@@ -65,6 +68,7 @@ namespace UnityEngine
             Input.axes.Clear();
             levelToLoad = null;
             Time.timeScale = 1;
+            Platform = RuntimePlatform.LinuxPlayer;
         }
 
         public static void Run(float seconds, float step = 0.02f)
@@ -84,12 +88,9 @@ namespace UnityEngine
             heldBefore.Clear();
             heldBefore.UnionWith(Input.held);
 
-            foreach (MonoBehaviour m in Scripts().Where(m => !m.started))
-            {
-                m.started = true;
-                Call(m, "Start");
-            }
+            Starts();
             Triggers();
+            Starts();
             foreach (Behaviour b in Live().SelectMany(g => g.components).OfType<Behaviour>().ToArray())
             {
                 if (!b.enabled || !b.gameObject.activeInHierarchy)
@@ -121,6 +122,16 @@ namespace UnityEngine
             inFrame = false;
             if (levelToLoad != null)
                 Load(levelToLoad.Value);
+        }
+
+        // Start once, before the script's first Update: those a trigger switched on start in that frame.
+        static void Starts()
+        {
+            foreach (MonoBehaviour m in Scripts().Where(m => !m.started))
+            {
+                m.started = true;
+                Call(m, "Start");
+            }
         }
 
         internal static GameObject[] Live() => scene.Where(g => !g.destroyed && g.activeInHierarchy).ToArray();

@@ -1,5 +1,5 @@
 // Stand-in for the game engine's player services: time, input, the platform, saved preferences and
-// the log. Input holds what the host sets; the platform is a desktop one.
+// the log. Input and the platform (a desktop one by default) are what the host sets.
 using System;
 using System.Collections.Generic;
 
@@ -26,7 +26,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static RuntimePlatform platform => Host.Platform;
         public static bool isMobilePlatform => platform == RuntimePlatform.Android;
         public static bool isConsolePlatform => false;
 
