@@ -184,18 +184,23 @@ public class MenuTests
     [Fact]
     public void DesktopHidesWhatIsMarkedForItAndTheVirtualControls()
     {
+        HideForPlatform desktop = null, mobile = null, onAndroid = null;
+        CanvasGroup stick = null;
+        Host.Level(3, () =>
+        {
+            desktop = New<HideForPlatform>();
+            desktop.HideForDesktop = true;
+            mobile = New<HideForPlatform>();
+            mobile.HideForMobile = true;
+            onAndroid = New<HideForPlatform>();
+            onAndroid.HideForAndroid = true;
+            stick = New<CanvasGroup>();
+            New<HideVirtualControllers>().itemsToFade = new[] { stick };
+        });
         foreach (bool android in new[] { false, true })
         {
-            Host.Clear();
             Host.Platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
-            var desktop = New<HideForPlatform>();
-            desktop.HideForDesktop = true;
-            var mobile = New<HideForPlatform>();
-            mobile.HideForMobile = true;
-            var onAndroid = New<HideForPlatform>();
-            onAndroid.HideForAndroid = true;
-            var stick = New<CanvasGroup>();
-            New<HideVirtualControllers>().itemsToFade = new[] { stick };
+            Application.LoadLevel(3);
             Host.Frame();
             Assert.Equal(android, desktop.gameObject.activeSelf);
             Assert.Equal(!android, mobile.gameObject.activeSelf);
@@ -203,5 +208,6 @@ public class MenuTests
             Assert.Equal(android ? 1 : 0, stick.alpha);
             Assert.Equal(android ? 0 : -1000, stick.transform.position.x);
         }
+        Host.Platform = RuntimePlatform.LinuxPlayer;
     }
 }

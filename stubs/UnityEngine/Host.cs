@@ -52,7 +52,7 @@ namespace UnityEngine
 
         public static void Axis(string axisName, float value) => Input.axes[axisName] = value;
 
-        // The platform the player runs on, for Application.platform.
+        // The platform the player runs on, for Application.platform; it holds until the host changes it.
         public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
 
         public static void Clear()
@@ -68,7 +68,6 @@ namespace UnityEngine
             Input.axes.Clear();
             levelToLoad = null;
             Time.timeScale = 1;
-            Platform = RuntimePlatform.LinuxPlayer;
         }
 
         public static void Run(float seconds, float step = 0.02f)
