@@ -169,6 +169,11 @@ public class MenuTests
         Assert.True(ad.buttonCanvas.gameObject.activeSelf);
         ad.Show();
         Assert.Equal(100, settings.coins);
+        Host.Run(180, 1);
+        Host.AdResult = UnityEngine.Advertisements.ShowResult.Skipped;
+        ad.Show();
+        Host.AdResult = UnityEngine.Advertisements.ShowResult.Finished;
+        Assert.Equal(100, settings.coins);
     }
 
     [Fact]

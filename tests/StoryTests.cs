@@ -50,6 +50,7 @@ public class StoryTests
         bus.Add<BoxCollider>();
         var zombies = Go("Untagged", 50, acts.acts[0]).Add<ActOne>();
         zombies.zombies = new[] { Prefab<NavMeshAgent>("Zombie").gameObject };
+        Go("Untagged", 60, acts.acts[0]).Add<ActOne>().zombies = zombies.zombies;
         var humans = Go("Untagged", 40, acts.acts[0]).Add<HumanSpawner>();
         humans.totalToSpawn = 2;
         humans.moveTo = bus.transform;
@@ -75,8 +76,8 @@ public class StoryTests
         Host.Run(4.5f);
         Assert.Equal("", settings.officerMessage.text);
         Assert.Equal("Let's head to the bus and get out of here!", director.john.Text());
-        Assert.Equal(spawned, GameObject.FindGameObjectsWithTag("Zombie").Length);
         Host.Run(5);
+        Assert.Equal(spawned, GameObject.FindGameObjectsWithTag("Zombie").Length);
         Assert.Equal(-21, director.will.transform.position.z);
         Assert.False(acts.acts[0].activeSelf);
         Assert.True(acts.acts[1].activeSelf);

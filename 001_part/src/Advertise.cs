@@ -68,7 +68,8 @@ public class Advertise : MonoBehaviour
             pause = true,
             resultCallback = result =>
             {
-                Settings.instance.coins += 50;
+                if (result == ShowResult.Finished)
+                    Settings.instance.coins += 50;
                 canShowAds = false;
                 elapsedTime = 0;
                 buttonCanvas.gameObject.SetActive(false);

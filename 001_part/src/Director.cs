@@ -46,7 +46,10 @@ public class Director : MonoBehaviour {
 			// still needed to cancel Spawn.
 			ActOne [] actOnes = FindObjectsOfType<ActOne>();
 			foreach(ActOne actOne in actOnes)
+			{
 				actOne.enabled = false;
+				actOne.StopSpawning();
+			}
 
 			zombieSpawner.StopSpawning();
 			defendingStageComplete = true;

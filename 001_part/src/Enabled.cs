@@ -31,6 +31,7 @@ public class Enabled : MonoBehaviour
             if (zombies[i] == null)
             {
                 zombies.RemoveAt(i);
+                i--;
             }
             else
             {

@@ -20,6 +20,10 @@ public class FPS : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // A paused frame (timeScale 0) takes no time and is not counted.
+        if (Time.deltaTime == 0)
+            return;
+
         timeleft -= Time.deltaTime;
         // timeScale / deltaTime is this frame's rate. With frames of 0.02 s at timeScale 1, each
         // adds 50, so accum / frames shows 50.

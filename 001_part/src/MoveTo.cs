@@ -29,6 +29,7 @@ public class MoveTo : MonoBehaviour {
 			return;
 
 		gameObject.GetComponent<HumanController>().startingAnimation = animation;
+		gameObject.GetComponent<HumanController>().PlayAnimationNamed(animation);
 
 		NavMeshAgent agent = gameObject.AddComponent<NavMeshAgent>();
 		agent.speed = 5;

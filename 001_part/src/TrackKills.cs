@@ -22,6 +22,7 @@ public class TrackKills : MonoBehaviour
     void OnDestroy()
     {
         // send message is basically a bad delegate
-        director.SendMessage("IncrementCurrentKillCount");
+        if (director != null)
+            director.SendMessage("IncrementCurrentKillCount");
     }
 }

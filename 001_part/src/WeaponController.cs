@@ -61,9 +61,9 @@ public class WeaponController : MonoBehaviour
 	//Method to destroy all the gun(s) in the scene that share the same name
 	public void DestroyGunWithName(string name)
 	{
-		// Matches by gunName across every active gun, so duplicates with that name are removed as
-		// well.
-		foreach(Gun weapon in FindObjectsOfType<Gun>())
+		// Matches by gunName across every gun in the right arm, hidden ones too, so duplicates with
+		// that name are removed as well.
+		foreach(Gun weapon in rightArm.GetComponentsInChildren<Gun>(true))
 		{
 			if (name == weapon.gunName)
 			{

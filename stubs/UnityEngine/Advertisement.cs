@@ -1,5 +1,5 @@
 // Stand-in for the ads SDK (UnityEngine.Advertisements): supported, ready once initialised, and a
-// shown ad plays no video and reports Finished at once.
+// shown ad plays no video and reports at once how the host has the player end it (Host.AdResult).
 using System;
 
 namespace UnityEngine.Advertisements
@@ -22,6 +22,6 @@ namespace UnityEngine.Advertisements
         public static void Initialize(string appId, bool testMode) => initialized = true;
         public static bool isReady(string zoneId) => initialized;
 
-        public static void Show(string zoneId, ShowOptions options) => options.resultCallback?.Invoke(ShowResult.Finished);
+        public static void Show(string zoneId, ShowOptions options) => options.resultCallback?.Invoke(Host.AdResult);
     }
 }

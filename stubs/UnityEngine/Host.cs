@@ -55,6 +55,9 @@ namespace UnityEngine
         // The platform the player runs on, for Application.platform; it holds until the host changes it.
         public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
 
+        // How the player ends each ad shown; watched to the end unless the host chooses otherwise.
+        public static Advertisements.ShowResult AdResult = Advertisements.ShowResult.Finished;
+
         public static void Clear()
         {
             foreach (GameObject g in scene)

@@ -109,6 +109,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.Tree(!includeInactive).SelectMany(g => g.components).OfType<T>().ToArray();
         public void SendMessage(string methodName) => owner.SendMessage(methodName);
     }
 
