@@ -35,8 +35,7 @@ public class FPS : MonoBehaviour
         if (timeleft <= 0.0)
         {
             float fps = accum / frames;
-            string format = System.String.Format("{0:F2} FPS", fps);
-            text.text = format;
+            text.text = System.String.Format("{0:F2} FPS", fps);
             timeleft = updateInterval;
             accum = 0f;
             frames = 0;

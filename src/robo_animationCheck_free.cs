@@ -18,7 +18,7 @@ public class robo_animationCheck_free : MonoBehaviour {
 	public virtual void Update () {
 		// Runs every frame, also in edit mode, so the combo restarts whenever it stops; playing
 		// any other clip gets overridden by the next frame.
-		if (!(GetComponent<Animation>() as Animation).IsPlaying("cmb_street_fight")) (GetComponent<Animation>() as Animation).Play("cmb_street_fight");
+		if (!GetComponent<Animation>().IsPlaying("cmb_street_fight")) GetComponent<Animation>().Play("cmb_street_fight");
 	}
 	
 	public virtual void Main () {}
