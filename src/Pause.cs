@@ -25,9 +25,9 @@ public class Pause : MonoBehaviour
         }
 
         // and text items
-        foreach (var icon in textToDisableWhenPaused)
+        foreach (var text in textToDisableWhenPaused)
         {
-            icon.enabled = false;
+            text.enabled = false;
         }
 
         // show pause menu
@@ -54,9 +54,9 @@ public class Pause : MonoBehaviour
         }
 
         // and text items
-        foreach (var icon in textToDisableWhenPaused)
+        foreach (var text in textToDisableWhenPaused)
         {
-            icon.enabled = true;
+            text.enabled = true;
         }
 
         // hide pause menu

@@ -20,11 +20,11 @@ public class RewardShopController : MonoBehaviour
             Settings.instance.coins -= cost;
 
             // get current weapons
-            List<Gun> unusedWeapons = FindObjectOfType<WeaponController>().weapons;
+            List<Gun> weapons = FindObjectOfType<WeaponController>().weapons;
 
             // pick a random gun
             // exclude club, it's not very clutch
-            var gunPick = unusedWeapons.OrderBy(x => Random.value).Where(x => !x.gunName.Equals("club", System.StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
+            var gunPick = weapons.OrderBy(x => Random.value).Where(x => !x.gunName.Equals("club", System.StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
 
             // Needs at least one weapon not named club. Coins are already spent at this point.
             var gunName = gunPick.gunName;

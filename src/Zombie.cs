@@ -143,10 +143,10 @@ public class Zombie : MonoBehaviour
 		//2) Bomb appearing (3% Chance)
 		//3) Nothing to appear (94% Chance)
 		
-		int randomInFourRange = UnityEngine.Random.Range(0,100);
+		int randomPercent = UnityEngine.Random.Range(0,100);
 		
 		//3% Health Pack
-		if (randomInFourRange <= 2)
+		if (randomPercent <= 2)
 		{
 			//Only 2 health packs no more than 2 per screen
 			if (GameObject.FindObjectsOfType<PickUpHealthPack>().Length < 2)
@@ -154,7 +154,7 @@ public class Zombie : MonoBehaviour
 				Instantiate(healthPack, transform.position, transform.rotation);
 			}
 		}
-		else if ((randomInFourRange >= 3 && randomInFourRange <= 5) && (GameObject.FindObjectsOfType<Bomb>().Length == 0) && !Settings.instance.disableBombDrops)
+		else if ((randomPercent >= 3 && randomPercent <= 5) && (GameObject.FindObjectsOfType<Bomb>().Length == 0) && !Settings.instance.disableBombDrops)
 		{
 			//Only 1 bomb per screen
 			Instantiate(bomb, transform.position, transform.rotation);
@@ -194,9 +194,9 @@ public class Zombie : MonoBehaviour
 		}
 		
 		//Not visible by the camera? Skip the free roam
-		var portal = GetComponentInChildren<Renderer>();
+		var zombieRenderer = GetComponentInChildren<Renderer>();
 		// Only the first child renderer found is checked for visibility.
-		if (!portal.isVisible)
+		if (!zombieRenderer.isVisible)
 		{
 			return;
 		}
