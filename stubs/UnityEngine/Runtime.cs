@@ -28,7 +28,6 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform => Host.Platform;
         public static bool isMobilePlatform => platform == RuntimePlatform.Android;
-        public static bool isConsolePlatform => false;
 
         // No browser here: the address is printed.
         public static void OpenURL(string url) => Console.WriteLine("open " + url);
